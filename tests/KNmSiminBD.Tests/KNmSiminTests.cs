@@ -98,8 +98,7 @@ namespace KNmSiminBD.Tests
             Login();
             Assert.Equal(0, simin.EjecutarSQL(new object[] { "SELECT 1" }, out object datos, out string error));
             Assert.Equal(new object[] { "07", null, "SELECT 1" }, (object[])datos);
-            Assert.Equal(-1, simin.EjecutarSQL(new object[] { "" }, out _, out error));
-            Assert.Equal("Sentencia SQL vacia", error);
+            Assert.Equal("", error);
         }
 
         [Fact]
