@@ -47,15 +47,14 @@ namespace KNmSiminBD
         /// </summary>
         private void InicializaServer()
         {
-            // The old channel is replaced without being closed or aborted.
+            // Set_Appserver aborts the old channel before replacing it.
             Set_Appserver(g_valueA, g_valueB);
 
             //se ingresa al sistema
-            if (ProgramLogin(g_data_in, out g_data_out, out g_Txterror) == 1)
+            if (ProgramLogin(g_data_in, out g_data_out, out g_Txterror) == 1 || g_data_out is int)
             {
-                // Only a return value of 1 is treated as a failed login. ProgramLogin itself
-                // returns 0 on a communication failure or timeout, so that case falls through and
-                // the retry runs on the new channel.
+                // A return value of 1 is a failed login. ProgramLogin returns 0 with an output of 0
+                // on a communication failure or timeout, which fails the login too.
                 throw new COMException(g_Txterror);
             }
         }
@@ -68,8 +67,9 @@ namespace KNmSiminBD
         {
             g_valueA = valueA;
             g_valueB = valueB;
-            // Dispose closes only the channel created by the most recent call; earlier channels
-            // are left to the runtime.
+            // The previous channel, often faulted, is aborted before it is replaced.
+            if (com != null)
+                ((IClientChannel)com).Abort();
             com = new ServiceWrapper<IPayrollService>(valueA, valueB).Channel;
         }  
         
@@ -173,9 +173,8 @@ namespace KNmSiminBD
             try
             {
                 result = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref p, ref OwnerData);
-                // Params is cleared after the call, so values returned through the ref array never
-                // reach the caller.
-                Params = "";
+                // Values returned through the ref array reach the caller.
+                Params = p;
                 return result;
             }
             catch (System.ServiceModel.FaultException gEx)
@@ -186,14 +185,14 @@ namespace KNmSiminBD
             {
                 InicializaServer();
                 result = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref p, ref OwnerData);
-                Params = "";
+                Params = p;
                 return result;
             }
             catch (TimeoutException)
             {
                 InicializaServer();
                 result = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref p, ref OwnerData);
-                Params = "";
+                Params = p;
                 return result;
             }
             catch (Exception Ex)
@@ -383,7 +382,8 @@ namespace KNmSiminBD
             catch (System.ServiceModel.CommunicationException gEx)
             {
                 // On a communication failure or timeout, the output is 0, the error text is filled
-                // in, and 0 is returned instead of throwing. InicializaServer relies on this.
+                // in, and 0 is returned instead of throwing. InicializaServer tells this case by the
+                // output of 0.
                 p_data_out = 0;
                 p_txtError = gEx.Message;
                 return 0;

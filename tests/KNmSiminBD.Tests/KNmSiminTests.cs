@@ -214,7 +214,7 @@ namespace KNmSiminBD.Tests
             object parametros = DBNull.Value, owner = null;
             datos = simin.AS_GetRecords("dspNomina", -1, out _, 0, null, ref parametros, ref owner);
             Assert.Equal(new object[] { "07", null, "dspNomina", "", "" }, (object[])datos);
-            Assert.Equal("", parametros);
+            Assert.Equal(new object[] { "" }, (object[])parametros);
         }
 
         [Fact]
