@@ -48,7 +48,7 @@ namespace KNmSiminBD
         private void InicializaServer()
         {
             // Set_Appserver aborts the old channel before replacing it.
-            Set_Appserver(g_valueA, g_valueB);
+            Set_Appserver(g_host, g_port);
 
             //se ingresa al sistema
             if (ProgramLogin(g_data_in, out g_data_out, out g_Txterror) == 1 || g_data_out is int)
@@ -60,13 +60,14 @@ namespace KNmSiminBD
         }
 
         /// <summary>
-        /// Keeps the two arguments so InicializaServer can rebuild the channel after a failure.
+        /// Keeps the server's host (valueA) and port (valueB) so InicializaServer can rebuild the
+        /// channel after a failure.
         /// Every method below needs this call first, or com is null.
         /// </summary>
         public void Set_Appserver(string valueA, string valueB)
         {
-            g_valueA = valueA;
-            g_valueB = valueB;
+            g_host = valueA;
+            g_port = valueB;
             // The previous channel, often faulted, is aborted before it is replaced.
             if (com != null)
                 ((IClientChannel)com).Abort();
@@ -350,8 +351,8 @@ namespace KNmSiminBD
         private Object g_data_out;
         private String g_Txterror;
 
-        private String g_valueA;
-        private String g_valueB;
+        private String g_host;
+        private String g_port;
 
         private IPayrollService com;
 

@@ -3,15 +3,15 @@ using System.ServiceModel;
 namespace KactusDiscovery
 {
     /// <summary>
-    /// Opens the client side of the session-based channel to the application server:
-    /// valueA is its host and valueB its port, reached at net.tcp://valueA:valueB/.
+    /// Opens the client side of the session-based channel to the application server
+    /// at net.tcp://host:port/.
     /// </summary>
     public class ServiceWrapper<T>
     {
-        public ServiceWrapper(string valueA, string valueB)
+        public ServiceWrapper(string host, string port)
         {
             var binding = new NetTcpBinding(SecurityMode.None);
-            var address = new EndpointAddress("net.tcp://" + valueA + ":" + valueB + "/");
+            var address = new EndpointAddress("net.tcp://" + host + ":" + port + "/");
             Channel = new ChannelFactory<T>(binding, address).CreateChannel();
         }
 
