@@ -492,8 +492,7 @@ namespace KNmSiminBD
             try
             {
                 object[] pData = (object[])pArrPrograma;
-                // The preallocated array is discarded, since the out argument replaces it.
-                object[] pResultado = new object[10];
+                object[] pResultado;
                 com.BuscarPathProgramaArreglo(pData, pStParams, pStTipUsua, pStCodUsua, out pResultado);
                 pDataOUT = pResultado;
             }
@@ -520,8 +519,7 @@ namespace KNmSiminBD
             try
             {
                 object[] pData = (object[])pDataIN;
-                int iResultado = com.GenerarRMT(pData);
-                return iResultado;
+                return com.GenerarRMT(pData);
             }
             catch (System.ServiceModel.FaultException gEx)
             {
@@ -571,8 +569,7 @@ namespace KNmSiminBD
             try
             {
                 object[] pData = (object[])pDataIN;
-                // The 100-slot array is replaced by the service's out value.
-                object[] pResultado = new object[100];
+                object[] pResultado;
                 int iResultado = com.EjecutarSQL(pData, out pResultado, out pStError);
                 pDataOUT = pResultado;
                 return iResultado;
@@ -587,7 +584,7 @@ namespace KNmSiminBD
                 // block are out of scope here.
                 InicializaServer();
                 object[] pData = (object[])pDataIN;
-                object[] pResultado = new object[100];
+                object[] pResultado;
                 int iResultado = com.EjecutarSQL(pData, out pResultado, out pStError);
                 pDataOUT = pResultado;
                 return iResultado;
@@ -596,7 +593,7 @@ namespace KNmSiminBD
             {
                 InicializaServer();
                 object[] pData = (object[])pDataIN;
-                object[] pResultado = new object[100];
+                object[] pResultado;
                 int iResultado = com.EjecutarSQL(pData, out pResultado, out pStError);
                 pDataOUT = pResultado;
                 return iResultado;
@@ -611,11 +608,8 @@ namespace KNmSiminBD
         {
             try
             {
-                // Both preallocated arrays are replaced, one by the cast and one by the out
-                // argument, so their sizes have no effect.
-                object[] pDataEntrada = new object[10];
-                object[] pDataSalida = new object[10];
-                pDataEntrada = (object[])pDataIn;                
+                object[] pDataEntrada = (object[])pDataIn;
+                object[] pDataSalida;
                 int resultado = com.ProcesarIndem(pDataEntrada, out pDataSalida, out pStError );
                 pDataOut = pDataSalida;
                 return resultado;
@@ -642,17 +636,13 @@ namespace KNmSiminBD
         {
             object[] pDataEntrada;
             object[] pDataSalida;
-            string pstError;
             try
             {
                 // Same retry pattern as EjecutarSQL: a communication failure or timeout triggers a
                 // re-login and one more call.
-                pDataEntrada = new object[10];
-                pDataSalida = new object[100];
                 pDataEntrada = (object[])pDataIn;
-                int resultado = com.Progreso(pDataEntrada, out pDataSalida, out pstError);
+                int resultado = com.Progreso(pDataEntrada, out pDataSalida, out pStError);
                 pDataOut = pDataSalida;
-                pStError = pstError;
                 return resultado;
             }
             catch (System.ServiceModel.FaultException gEx)
@@ -662,23 +652,17 @@ namespace KNmSiminBD
             catch (CommunicationException)
             {
                 InicializaServer();
-                pDataEntrada = new object[10];
-                pDataSalida = new object[100];
                 pDataEntrada = (object[])pDataIn;
-                int resultado = com.Progreso(pDataEntrada, out pDataSalida, out pstError);
+                int resultado = com.Progreso(pDataEntrada, out pDataSalida, out pStError);
                 pDataOut = pDataSalida;
-                pStError = pstError;
                 return resultado;
             }
             catch (TimeoutException)
             {
                 InicializaServer();
-                pDataEntrada = new object[10];
-                pDataSalida = new object[100];
                 pDataEntrada = (object[])pDataIn;
-                int resultado = com.Progreso(pDataEntrada, out pDataSalida, out pstError);
+                int resultado = com.Progreso(pDataEntrada, out pDataSalida, out pStError);
                 pDataOut = pDataSalida;
-                pStError = pstError;
                 return resultado;
             }
             catch (Exception ex)
@@ -691,15 +675,11 @@ namespace KNmSiminBD
         {
             object[] pDataEntrada;
             object[] pDataSalida;
-            string pstError;
             try
             {
-                pDataEntrada = new object[10];
-                pDataSalida = new object[100];
                 pDataEntrada = (object[])pDataIn;
-                int resultado = com.ProcesarWebInd(pDataEntrada, out pDataSalida, out pstError);
+                int resultado = com.ProcesarWebInd(pDataEntrada, out pDataSalida, out pStError);
                 pDataOut = pDataSalida;
-                pStError = pstError;
                 return resultado;
             }
             catch (System.ServiceModel.FaultException gEx)
@@ -724,15 +704,11 @@ namespace KNmSiminBD
         {
             object[] pDataEntrada;
             object[] pDataSalida;
-            string pstError;
             try
             {
-                pDataEntrada = new object[10];
-                pDataSalida = new object[100];
                 pDataEntrada = (object[])pDataIn;
-                int resultado = com.ExecRemoteFunction(FunctionName, pDataEntrada, out pDataSalida, out pstError);
+                int resultado = com.ExecRemoteFunction(FunctionName, pDataEntrada, out pDataSalida, out pStError);
                 pDataOut = pDataSalida;
-                pStError = pstError;
                 return resultado;
             }
             catch (System.ServiceModel.FaultException gEx)
